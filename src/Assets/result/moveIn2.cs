@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class moveIn2 : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+    void Update()
+    {
+       
+
+    }
+    
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class BGM : MonoBehaviour //ㄅㄍㄇ
+{
+    private void Awake()
+    {
+        DontDestroyOnLoad(this.gameObject.transform.gameObject);
+        if (GameObject.Find("BGM"))
+        {
+            Destroy(this.gameObject.transform.gameObject);
+        }
+        this.transform.name = "BGM";
+    }
+
+    void Update()
+    {
+
+    }
+
+    void OnLevelWasLoaded()
+    {
+        Scene scene = SceneManager.GetActiveScene();
+
+        if (scene.name == "stage" || scene.name == "teachStage" || scene.name == "stage 1" || scene.name == "stage 2")
+        {
+            Destroy(this.gameObject);
+        }
+    }
+}
