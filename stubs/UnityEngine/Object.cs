@@ -194,7 +194,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (field.IsNotSerialized) continue;
+                    if (field.IsDefined(typeof(NonSerializedAttribute))) continue;
                     if (type.Assembly != engine && !field.IsPublic && field.GetCustomAttribute<SerializeField>() == null) continue;
                     field.SetValue(to, CopyValue(field.GetValue(from), map));
                 }
@@ -246,7 +246,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        [NonSerialized] internal bool awoken;
         [NonSerialized] internal bool started;
 
         public Coroutine StartCoroutine(IEnumerator routine)

@@ -1,0 +1,69 @@
+// Starts the game on the engine stand-in and prints what it did.
+//   dotnet run --project example -- SAVE_FOLDER [tap | language N | back]
+// The title scene plays its opening, then the player taps low on the screen (tap), picks language N on
+// the first-run language panel (language N), or presses the back key (back). In the tutorial the example
+// presses its pass button, which goes on to the main page, whose Canvas keeps the state (SavingGame).
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        if (args.Length < 1)
+        {
+            Console.WriteLine("usage: SAVE_FOLDER [tap | language N | back]");
+            return 2;
+        }
+        string action = args.Length > 1 ? args[1] : "tap";
+        Scenes.Register(args[0], new Dictionary<string, Action> { { "title", Scenes.Title }, { "teachStage", Tutorial }, { "mainPage", MainPage } });
+        Host.Launch();
+        Host.Wait(4f);
+
+        setting setting = GameObject.Find("setting").GetComponent<setting>();
+        Console.WriteLine("title screen: \"" + GameObject.Find("Canvas/title/tapToStart").GetComponent<Text>().text + "\", art "
+            + GameObject.Find("startBG").GetComponent<SpriteRenderer>().sprite + " at scale " + GameObject.Find("startBG").transform.localScale.x
+            + ", language panel " + (GameObject.Find("Canvas/languageBG/language").activeSelf ? "shown" : "hidden"));
+
+        if (action == "language") Host.Click("Canvas/languageBG/language/Lan" + args[2]);
+        if (action == "tap") Host.Tap(Screen.width / 2, Screen.height / 4);
+        if (action == "back") Host.Press(KeyCode.Escape);
+        Host.Wait(1f);
+        Console.WriteLine("scene: " + Host.activeScene.name + (Host.quit ? " (the game quit)" : ""));
+        Console.WriteLine("setting.firstTime: " + setting.firstTime);
+        Console.WriteLine("setting.firstDate: " + setting.firstDate);
+        Console.WriteLine("setting.clicktime: " + setting.clicktime);
+        Console.WriteLine("setting.languageType: " + setting.languageType);
+
+        if (Host.activeScene.name == "teachStage" && Host.Click("Canvas/pass"))
+        {
+            Host.Wait(1f);
+            Console.WriteLine("tutorial passed, scene: " + Host.activeScene.name);
+        }
+        return 0;
+    }
+
+    // Only what the tutorial's pass button needs: the Canvas with UI, its loading screen and the pause menu's settings panel.
+    static void Tutorial()
+    {
+        GameObject canvas = Scenes.UI("Canvas", null);
+        canvas.AddComponent<AudioSource>();
+        UI ui = canvas.AddComponent<UI>();
+        ui.loading = Scenes.UI("loading", canvas);
+        ui.loading.AddComponent<Image>();
+        ui.loading.AddComponent<loading>();
+        Scenes.UI("slider", ui.loading).AddComponent<Slider>();
+        ui.loading.SetActive(false);
+        Scenes.UI("toolBar", Scenes.UI("pauseUI", canvas)).AddComponent<toolbar>();
+        Scenes.Button("pass", canvas, ui.PassTutorial);
+        new GameObject("ground").AddComponent<groundTeach>().enabled = false;
+    }
+
+    // Only the main page's Canvas, which holds SavingGame.
+    static void MainPage()
+    {
+        Scenes.UI("Canvas", null).AddComponent<SavingGame>();
+    }
+}

@@ -1,0 +1,35 @@
+// Test helpers: a run of the game in a save folder of its own, scenes built as the engine would.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Run
+{
+    // A new save folder, as a freshly installed game has.
+    public static string NewSave() { return Path.Combine(Path.GetTempPath(), "cubitures-" + Guid.NewGuid().ToString("N")); }
+
+    // Starts the game on its title scene (which makes the objects kept between scenes); with another
+    // scene named, the game then goes there.
+    public static void Start(string save, Dictionary<string, Action> builders, string first = "title")
+    {
+        builders["title"] = Scenes.Title;
+        Scenes.Register(save, builders);
+        Host.Launch();
+        if (first != "title") Load(first);
+    }
+
+    // Loads a scene as the game does, through SceneManager, and lets a frame pass.
+    public static void Load(string scene)
+    {
+        UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(scene);
+        Host.Step();
+    }
+
+    public static setting Setting() { return GameObject.Find("setting").GetComponent<setting>(); }
+    public static android_backBT BackKey() { return GameObject.Find("setting").GetComponent<android_backBT>(); }
+    public static T Find<T>(string path) { return GameObject.Find(path).GetComponent<T>(); }
+}
