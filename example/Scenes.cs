@@ -65,8 +65,8 @@ public static class Scenes
         s.openedFarmRanch = 1;
         s.farmMonster = new[] { -1, -1, -1, -1, -1, -1, -1, -1, -1 };
         s.missionState = new int[255];
-        s.coughtMonster = new int[70];
-        s.ownMonster = new bool[70];
+        s.coughtMonster = new int[81];
+        s.ownMonster = new bool[81];
         s.ownMonster[0] = true;
         go.AddComponent<android_backBT>();
         new GameObject("adReward object").AddComponent<adReward>();

@@ -17,6 +17,11 @@ public static class Run
     public static void Start(string save, Dictionary<string, Action> builders, string first = "title")
     {
         builders["title"] = Scenes.Title;
+        // A new process: the store connection Purchaser keeps for the whole run starts unset.
+        foreach (string field in new[] { "m_StoreController", "m_StoreExtensionProvider" })
+        {
+            typeof(CompleteProject.Purchaser).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        }
         Scenes.Register(save, builders);
         Host.Launch();
         if (first != "title") Load(first);

@@ -198,5 +198,6 @@ public class missionReward : MonoBehaviour
         bt.interactable = false;
 
         save = GameObject.Find("Canvas").GetComponent<SavingGame>();
+        save.SaveGame();
     }
 }
