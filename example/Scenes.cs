@@ -55,6 +55,7 @@ public static class Scenes
         GameObject go = new GameObject("setting object");
         setting s = go.AddComponent<setting>();
         s.firstTime = true;
+        s.X2type = 3;
         s.maxCombo = new int[3];
         s.maxLevel = new int[3];
         s.soundValue = 1;
