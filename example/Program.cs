@@ -28,7 +28,7 @@ public static class Program
             + ", language panel " + (GameObject.Find("Canvas/languageBG/language").activeSelf ? "shown" : "hidden"));
 
         if (action == "language") Host.Click("Canvas/languageBG/language/Lan" + args[2]);
-        if (action == "tap") Host.Tap(Screen.width / 2, Screen.height / 4);
+        if (action == "tap") Host.Tap(540, Screen.height / 4);
         if (action == "back") Host.Press(KeyCode.Escape);
         Host.Wait(1f);
         Console.WriteLine("scene: " + Host.activeScene.name + (Host.quit ? " (the game quit)" : ""));

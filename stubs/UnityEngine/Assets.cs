@@ -23,9 +23,7 @@ namespace UnityEngine
             colors = new System.Collections.Generic.Dictionary<string, Color>(source.colors);
             mainTextureOffset = source.mainTextureOffset;
         }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public void SetColor(string name, Color value) { colors[name] = value; }
-        public Color GetColor(string name) { return colors.TryGetValue(name, out Color c) ? c : Color.white; }
     }
 
     // Like Unity, reading material gives this renderer its own copy of the shared one.
@@ -57,7 +55,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public Color backgroundColor;
         public float orthographicSize = 5f;
     }
 
@@ -116,12 +113,11 @@ namespace UnityEngine
     // Holds its parameters and the state last played; with no clips to run, that state stays.
     public class Animator : Behaviour
     {
-        System.Collections.Generic.Dictionary<string, bool> bools = new System.Collections.Generic.Dictionary<string, bool>();
+        public System.Collections.Generic.Dictionary<string, bool> bools = new System.Collections.Generic.Dictionary<string, bool>();
         public RuntimeAnimatorController runtimeAnimatorController;
         public AnimatorCullingMode cullingMode;
         public string state = "";
         public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { return bools.TryGetValue(name, out bool b) && b; }
         public void Play(string stateName) { state = stateName; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = state }; }
     }

@@ -42,9 +42,7 @@ namespace UnityEngine
             if (go) go.transform.root.gameObject.kept = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Copy(original, null, false, default(Vector3), default(Quaternion)); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Copy(original, parent, false, default(Vector3), default(Quaternion)); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Copy(original, null, true, position, rotation); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Copy(original, parent, true, position, rotation); }
 
         static Object Copy(Object original, Transform parent, bool placed, Vector3 position, Quaternion rotation)
@@ -77,7 +75,6 @@ namespace UnityEngine
         internal bool awoken;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
         public GameObject(string name, params Type[] types) : this(name, types.Contains(typeof(RectTransform)))
         {
@@ -127,22 +124,10 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public Component GetComponent(Type type)
+        Component GetComponent(Type type)
         {
             foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
             return null;
-        }
-        public T GetComponentInChildren<T>()
-        {
-            T own = GetComponent<T>();
-            if (own != null) return own;
-            foreach (Transform child in transform.children)
-            {
-                if (!child.gameObject.activeInHierarchy) continue;
-                T found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null) return found;
-            }
-            return default(T);
         }
 
         public static GameObject Find(string name)
@@ -224,8 +209,6 @@ namespace UnityEngine
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public bool CompareTag(string t) { return owner.CompareTag(t); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
     }
 
     public class Behaviour : Component
@@ -241,7 +224,6 @@ namespace UnityEngine
                 if (value && gameObject.activeInHierarchy && gameObject.awoken) Host.Send(this, "OnEnable");
             }
         }
-        public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour

@@ -6,12 +6,9 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Impulse, VelocityChange, Acceleration }
-
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
 
     public class BoxCollider : Collider
@@ -24,17 +21,9 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public bool useGravity = true;
-        public bool isKinematic;
-        public float mass = 1f;
 
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-        public void AddForce(Vector3 force, ForceMode mode)
-        {
-            if (mode == ForceMode.Force) velocity += force * (Time.fixedDeltaTime / mass);
-            if (mode == ForceMode.Acceleration) velocity += force * Time.fixedDeltaTime;
-            if (mode == ForceMode.Impulse) velocity += force / mass;
-            if (mode == ForceMode.VelocityChange) velocity += force;
-        }
+        // A force for one fixed step, on a body of mass 1.
+        public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; }
     }
 
     public static class Physics
@@ -49,7 +38,7 @@ namespace UnityEngine
             {
                 if (!go.activeInHierarchy) continue;
                 Rigidbody body = go.GetComponent<Rigidbody>();
-                if (body != null && !body.isKinematic)
+                if (body != null)
                 {
                     if (body.useGravity) body.velocity += gravity * dt;
                     go.transform.position += body.velocity * dt;
