@@ -49,6 +49,29 @@ public static class StageScene
         return feedback;
     }
 
+    // The border past which objects are gone, and the basket above the arena (it catches through its whole height).
+    public static GameObject Arena(Vector3 border)
+    {
+        GameObject edge = Scenes.Obj("border", null);
+        edge.tag = "border";
+        edge.AddComponent<BoxCollider>().size = border;
+        GameObject basket = Scenes.Obj("stroll", null);
+        basket.tag = "stroll";
+        basket.transform.position = new Vector3(0, 5.2f, 0);
+        basket.AddComponent<BoxCollider>().size = new Vector3(0.3f, 20, 0.3f);
+        basket.AddComponent<Animation>();
+        basket.AddComponent<stroll>();
+        return basket;
+    }
+
+    // The combo counter on the basket: four digits, the first shown.
+    public static GameObject Digits(GameObject basket)
+    {
+        GameObject digits = Scenes.Obj("numbers", basket);
+        for (int i = 0; i < 4; i++) Scenes.Obj("digit" + i, digits).AddComponent<SpriteRenderer>().gameObject.SetActive(i == 0);
+        return digits;
+    }
+
     public static void Build()
     {
         GameObject[] feedback = Feedback();
@@ -159,25 +182,14 @@ public static class StageScene
         ground.overBonus = Scenes.UI("overBonus", ground.gameOverUI).AddComponent<Text>();
         ground.bonusText = Scenes.UI("bonusText", ground.gameOverUI).AddComponent<Text>();
         ground.gameOverUI.SetActive(false);
-        GameObject border = Scenes.Obj("border", null);
-        border.tag = "border";
-        border.AddComponent<BoxCollider>().size = new Vector3(12, 4, 12);
-
-        GameObject basket = Scenes.Obj("stroll", null);
-        basket.tag = "stroll";
-        basket.transform.position = new Vector3(0, 5.2f, 0);
-        basket.AddComponent<BoxCollider>().size = new Vector3(0.3f, 20, 0.3f);
-        basket.AddComponent<Animation>();
-        basket.AddComponent<stroll>();
+        GameObject basket = Arena(new Vector3(12, 4, 12));
         Scenes.Obj("mask", basket);
         ground.energyBar = Scenes.Obj("energyBar", basket);
         ground.energyBar.AddComponent<MeshRenderer>();
         Scenes.Obj("full", ground.energyBar).SetActive(false);
-        GameObject digits = Scenes.Obj("numbers", basket);
-        numbers count = digits.AddComponent<numbers>();
+        numbers count = Digits(basket).AddComponent<numbers>();
         count.number = Scenes.Blank<Sprite>(10);
         count.numberPos = new SpriteRenderer[4];
-        for (int i = 0; i < 4; i++) Scenes.Obj("digit" + i, digits).AddComponent<SpriteRenderer>().gameObject.SetActive(i == 0);
 
         GameObject spawners = Scenes.Obj("monster", null);
         stageSetting stage = spawners.AddComponent<stageSetting>();

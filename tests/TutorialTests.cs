@@ -79,25 +79,10 @@ public class TutorialTests
         ground.PassUI = Scenes.UI("pass", canvas);
         Scenes.Button("ok", ground.PassUI, ui.PassTutorial);
         ground.PassUI.SetActive(false);
-        GameObject border = Scenes.Obj("border", null);
-        border.tag = "border";
-        border.AddComponent<BoxCollider>().size = new Vector3(6, 1, 6);
-
-        GameObject basket = Scenes.Obj("stroll", null);
-        basket.tag = "stroll";
-        basket.transform.position = new Vector3(0, 5.2f, 0);
-        basket.AddComponent<BoxCollider>().size = new Vector3(0.3f, 20, 0.3f);
-        basket.AddComponent<Animation>();
-        basket.AddComponent<stroll>();
-        GameObject numbers = Scenes.Obj("numbers", basket);
-        numbersT count = numbers.AddComponent<numbersT>();
+        GameObject basket = StageScene.Arena(new Vector3(6, 1, 6));
+        numbersT count = StageScene.Digits(basket).AddComponent<numbersT>();
         count.number = Scenes.Blank<Sprite>(10);
         count.numberPos = new SpriteRenderer[4];
-        for (int i = 0; i < 4; i++)
-        {
-            Scenes.Obj("digit" + i, numbers).AddComponent<SpriteRenderer>();
-            numbers.transform.GetChild(i).gameObject.SetActive(i == 0);
-        }
 
         GameObject monster = Scenes.Obj("monster", null);
         stageSetting stage = monster.AddComponent<stageSetting>();

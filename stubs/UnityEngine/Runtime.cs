@@ -59,7 +59,7 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static Dictionary<string, string> values;
+        internal static Dictionary<string, string> values;
         static string file;
 
         static Dictionary<string, string> Values()
@@ -91,8 +91,9 @@ namespace UnityEngine
 
         public static void Save()
         {
+            Dictionary<string, string> all = Values();
             Directory.CreateDirectory(Application.persistentDataPath);
-            File.WriteAllLines(file ?? Path.Combine(Application.persistentDataPath, "playerprefs.txt"), Values().Select(p => p.Key + "\t" + p.Value));
+            File.WriteAllLines(file, all.Select(p => p.Key + "\t" + p.Value));
         }
     }
 }
