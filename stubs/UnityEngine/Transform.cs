@@ -1,6 +1,5 @@
 // Stand-in for Unity's Transform and RectTransform: a position, rotation and scale relative to a
 // parent, the children in sibling order, and the world values computed through the parents.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
