@@ -2,7 +2,7 @@
 //   dotnet run --project example -- SAVE_FOLDER [tap | language N | back]
 // The title scene plays its opening, then the player taps low on the screen (tap), picks language N on
 // the first-run language panel (language N), or presses the back key (back). In the tutorial the example
-// presses its pass button, which goes on to the main page, whose Canvas keeps the state (SavingGame).
+// presses its pass button, which goes on to the main page (MainScene.cs), whose Canvas keeps the state (SavingGame).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -18,7 +18,7 @@ public static class Program
             return 2;
         }
         string action = args.Length > 1 ? args[1] : "tap";
-        Scenes.Register(args[0], new Dictionary<string, Action> { { "title", Scenes.Title }, { "teachStage", Tutorial }, { "mainPage", MainPage } });
+        Scenes.Register(args[0], new Dictionary<string, Action> { { "title", Scenes.Title }, { "teachStage", Tutorial }, { "mainPage", MainScene.Build } });
         Host.Launch();
         Host.Wait(4f);
 
@@ -42,6 +42,12 @@ public static class Program
             Host.Wait(1f);
             Console.WriteLine("tutorial passed, scene: " + Host.activeScene.name);
         }
+        if (Host.activeScene.name == "mainPage")
+        {
+            Host.Step();
+            Console.WriteLine("main page: monsters " + GameObject.Find("Canvas/mainPage/catched").GetComponent<Text>().text + " of "
+                + GameObject.Find("Canvas/mainPage/total").GetComponent<Text>().text + ", money " + setting.money);
+        }
         return 0;
     }
 
@@ -59,11 +65,5 @@ public static class Program
         Scenes.UI("toolBar", Scenes.UI("pauseUI", canvas)).AddComponent<toolbar>();
         Scenes.Button("pass", canvas, ui.PassTutorial);
         new GameObject("ground").AddComponent<groundTeach>().enabled = false;
-    }
-
-    // Only the main page's Canvas, which holds SavingGame.
-    static void MainPage()
-    {
-        Scenes.UI("Canvas", null).AddComponent<SavingGame>();
     }
 }

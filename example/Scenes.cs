@@ -65,7 +65,10 @@ public static class Scenes
         s.bringItemType = new[] { -1, -1, -1 };
         s.openedFarmRanch = 1;
         s.farmMonster = new[] { -1, -1, -1, -1, -1, -1, -1, -1, -1 };
-        s.missionState = new int[255];
+        // Every mission the scripts read (feedbackObj opens monsterType * 4 + 50 for each of the 81 monsters),
+        // with the first mission of each group open: page 1's six groups, page 2's and page 3's.
+        s.missionState = new int[371];
+        foreach (int first in new[] { 0, 10, 20, 30, 36, 42, 50, 240 }) s.missionState[first] = 1;
         s.coughtMonster = new int[81];
         s.ownMonster = new bool[81];
         s.ownMonster[0] = true;

@@ -72,7 +72,8 @@ public class CollectMissionTests
         return reward;
     }
 
-    // Page 1: best level and best combo missions (0, 1 and 30); page 2: monsters caught (50 on) and time played.
+    // Page 1: best level and best combo missions (0, 1, 10, 20, 30, 36, 42); page 2: monsters caught (50 on) and time played;
+    // page 3: two kinds of monster caught (240 on).
     static void Missions()
     {
         GameObject canvas = Scenes.UI("Canvas", null);
@@ -89,7 +90,11 @@ public class CollectMissionTests
         for (int i = 0; i < 6; i++) page1.missions[i] = Scenes.UI("group" + i, page1.gameObject).transform;
         Reward(page1.missions[0], 1, r => { r.missionNum = 0; r.askLevel = 5; r.money = 50; r.openMission = true; r.openedMission = 1; }, page1);
         Reward(page1.missions[0], 2, r => { r.missionNum = 1; r.askLevel = 5; r.money = 80; }, page1);
+        Reward(page1.missions[1], 2, r => { r.missionNum = 10; r.askLevel = 5; }, page1);
+        Reward(page1.missions[2], 3, r => { r.missionNum = 20; r.askLevel = 5; }, page1);
         Reward(page1.missions[3], 4, r => { r.missionNum = 30; r.askCombo = 20; r.money = 60; }, page1);
+        Reward(page1.missions[4], 5, r => { r.missionNum = 36; r.askCombo = 20; }, page1);
+        Reward(page1.missions[5], 6, r => { r.missionNum = 42; r.askCombo = 20; }, page1);
 
         page2.missionType = new int[164];
         GameObject frame = Scenes.UI("frame", page2.gameObject);
@@ -102,6 +107,22 @@ public class CollectMissionTests
             r.caughtNum = new[] { Scenes.UI("caught", r.gameObject).AddComponent<Text>() }; r.ismonster = true; r.monsterType = 3;
         }, page2);
         Reward(page2.missions[1], 8, r => r.missionNum = 51, page2);
+
+        // Page 3 (240 on): a mission of two monsters caught.
+        mission page3 = Scenes.UI("page3", canvas).AddComponent<mission>();
+        page3.pageType = 3;
+        page3.missionType = new int[29];
+        page2.pageR = page3.gameObject;
+        page3.gameObject.SetActive(false);
+        Scenes.Button("right", page2.gameObject, page2.changePageR);
+        GameObject frame3 = Scenes.UI("frame", page3.gameObject);
+        Scenes.UI("bg2", Scenes.UI("bg1", Scenes.UI("bg", frame3)).transform.parent.gameObject);
+        page3.missions = new[] { frame3.transform, Scenes.UI("list", page3.gameObject).transform };
+        Reward(page3.missions[1], 7, r =>
+        {
+            r.missionNum = 240; r.askMonster = new[] { 1, 2 }; r.askCatch = 3; r.askMonsters = new[] { Model(r.gameObject), Model(r.gameObject) };
+            r.caughtNum = new[] { Scenes.UI("caught", r.gameObject).AddComponent<Text>(), Scenes.UI("caught", r.gameObject).AddComponent<Text>() };
+        }, page3);
         Back(canvas);
     }
 
@@ -189,5 +210,20 @@ public class CollectMissionTests
         Assert.Equal("4/4", Run.Find<Text>("Canvas/page2/list/mission0/panel/reward/caught").text);
         Assert.True(Host.Click("Canvas/page2/list/mission0/panel/reward"));
         Assert.True(setting.ownMonster[3]);
+    }
+
+    [Fact]
+    public void NewGameShowsTheFirstMissionOfPageThree()
+    {
+        In("mission", s => { });
+        Assert.True(GameObject.Find("Canvas/page1/group0/mission0").activeSelf);
+        Host.Click("Canvas/page1/right");
+        Host.Wait(0.5f);
+        Host.Click("Canvas/page2/right");
+        Host.Wait(0.5f);
+        Assert.True(GameObject.Find("Canvas/page3/list/mission0").activeSelf);
+        Assert.Equal(new Vector2(-40, -10), Run.Find<RectTransform>("Canvas/page3/list/mission0").anchoredPosition);
+        Assert.Equal("0/3", Run.Find<Text>("Canvas/page3/list/mission0/panel/reward/caught").text);
+        Assert.Empty(Host.errors);
     }
 }

@@ -7,16 +7,16 @@ using Xunit;
 
 public class StartTests
 {
-    static Dictionary<string, Action> Minimal()
+    static Dictionary<string, Action> WithMainPage()
     {
-        return new Dictionary<string, Action> { { "mainPage", () => Scenes.UI("Canvas", null).AddComponent<SavingGame>() } };
+        return new Dictionary<string, Action> { { "mainPage", MainScene.Build } };
     }
 
     [Fact]
     public void FirstTapGoesToTheTutorialThenTheSavedStateGoesToTheMainPage()
     {
         string save = Run.NewSave();
-        Run.Start(save, Minimal());
+        Run.Start(save, WithMainPage());
         Host.Wait(1f);
         Host.Tap(500, 300);
         Assert.Equal("title", Host.activeScene.name);
@@ -34,18 +34,20 @@ public class StartTests
         Assert.True((DateTime.Now - setting.clicktime).TotalMinutes < 1);
 
         Run.Load("mainPage");
-        Run.Start(save, Minimal());
+        Run.Start(save, WithMainPage());
         Host.Wait(4f);
         Host.Tap(500, 300);
         Host.Step();
         Assert.Equal("mainPage", Host.activeScene.name);
+        Assert.Equal("1", Run.Find<Text>("Canvas/mainPage/catched").text);
+        Assert.Empty(Host.errors);
     }
 
     [Fact]
     public void ChosenLanguageShowsAndIsKeptForTheNextRun()
     {
         string save = Run.NewSave();
-        Run.Start(save, Minimal());
+        Run.Start(save, WithMainPage());
         Host.Wait(4f);
         Assert.True(GameObject.Find("Canvas/languageBG/language").activeSelf);
         Assert.True(Host.Click("Canvas/languageBG/language/Lan1"));
@@ -53,7 +55,7 @@ public class StartTests
         Assert.Equal("teachStage", Host.activeScene.name);
         Assert.Equal(1, Run.Setting().languageType);
 
-        Run.Start(save, Minimal());
+        Run.Start(save, WithMainPage());
         Host.Step();
         Assert.Equal(1, Run.Setting().languageType);
         Assert.Equal("點擊開始", Run.Find<Text>("Canvas/title/tapToStart").text);
@@ -64,7 +66,7 @@ public class StartTests
     [Fact]
     public void BackKeyOnTheTitleQuits()
     {
-        Run.Start(Run.NewSave(), Minimal());
+        Run.Start(Run.NewSave(), WithMainPage());
         Host.Wait(1f);
         Host.Press(KeyCode.Escape);
         Assert.True(Host.quit);
