@@ -1,5 +1,6 @@
 // The "mainPage" scene (build index 1) as the engine would load it: the main page with its money and
-// counts, the ready bar with its item list, the monster list, the farm and its monsters, the settings panel.
+// counts, its gold shop, its ways to the shop, the collection and the missions, the ready bar with its item
+// list, the monster list, the farm and its monsters, the settings panel.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -35,6 +36,36 @@ public static class MainScene
         return go;
     }
 
+    // The coins shown and the gold shop they open, its buttons wired to the store's Purchaser.
+    public static moneyShop Money(GameObject parent, GameObject canvas, GameObject loading)
+    {
+        GameObject moneyObj = Scenes.UI("money", parent);
+        moneyShop money = moneyObj.AddComponent<moneyShop>();
+        money.money = moneyObj.AddComponent<Text>();
+        money.loading = loading;
+        money.restore = Scenes.UI("restore", moneyObj);
+        money.goldShop = Scenes.UI("goldShop", canvas);
+        CompleteProject.Purchaser purchaser = moneyObj.AddComponent<CompleteProject.Purchaser>();
+        purchaser.moneyObj = moneyObj;
+        purchaser.product = new Text[5];
+        for (int i = 0; i < 5; i++) purchaser.product[i] = Scenes.UI("price" + i, money.goldShop).AddComponent<Text>();
+        money.BTs = new[]
+        {
+            Scenes.Button("Buy1000Coins", money.goldShop, purchaser.Buy1000Coins),
+            Scenes.Button("Buy5500Coins", money.goldShop, purchaser.Buy5500Coins),
+            Scenes.Button("Buy22000Coins", money.goldShop, purchaser.Buy22000Coins),
+        };
+        money.nonBTs = new[]
+        {
+            Scenes.Button("Buy4X4Stage", money.goldShop, purchaser.Buy4X4Stage),
+            Scenes.Button("BuyItemSlot", money.goldShop, purchaser.BuyItemSlot),
+        };
+        Scenes.Button("cancel", money.goldShop, money.cancel);
+        money.goldShop.SetActive(false);
+        Scenes.Button("openGoldShop", moneyObj, money.openGoldShop);
+        return money;
+    }
+
     public static void Build()
     {
         GameObject[] monsters = Monsters();
@@ -46,7 +77,11 @@ public static class MainScene
         main.mainPageUI = Scenes.UI("mainPage", canvas);
         main.readyBarUI = Hidden(Scenes.UI("readyBar", canvas));
         main.toolBarUI = Hidden(Scenes.UI("toolBar", canvas));
-        main.toolBarUI.AddComponent<toolbar>().languageUI = Hidden(Scenes.UI("language", main.toolBarUI));
+        toolbar panel = main.toolBarUI.AddComponent<toolbar>();
+        panel.languageUI = Hidden(Scenes.UI("language", main.toolBarUI));
+        Scenes.Button("close", main.toolBarUI, panel.Cancel);
+        Scenes.Button("languageBT", main.toolBarUI, panel.Language);
+        Scenes.Button("cancel", panel.languageUI, panel.LanguageCancel);
         main.X4UI = Hidden(Scenes.UI("X4UI", canvas));
         Scenes.Button("close", main.X4UI, main.closeX4UI);
         main.farmUI = Hidden(Scenes.UI("farm", canvas));
@@ -55,15 +90,10 @@ public static class MainScene
         main.loading = Loading(canvas);
 
         Scenes.UI("menu", main.mainPageUI);
-        GameObject moneyObj = Scenes.UI("money", main.mainPageUI);
-        moneyShop gold = moneyObj.AddComponent<moneyShop>();
-        gold.money = main.money = moneyObj.AddComponent<Text>();
-        gold.loading = main.loading;
-        gold.restore = Scenes.UI("restore", moneyObj);
-        gold.goldShop = Hidden(Scenes.UI("goldShop", canvas));
-        gold.BTs = new Button[0];
-        gold.nonBTs = new[] { Scenes.Button("Buy4X4Stage", gold.goldShop, () => { }), Scenes.Button("BuyItemSlot", gold.goldShop, () => { }) };
-        Scenes.Button("openGoldShop", moneyObj, gold.openGoldShop);
+        main.money = Money(main.mainPageUI, canvas, main.loading).money;
+        Scenes.Button("shop", main.mainPageUI, main.Shop);
+        Scenes.Button("collect", main.mainPageUI, main.collect);
+        Scenes.Button("mission", main.mainPageUI, main.mission);
         main.totalMonster = Scenes.UI("total", main.mainPageUI).AddComponent<Text>();
         main.catchedMonster = Scenes.UI("catched", main.mainPageUI).AddComponent<Text>();
         Scenes.Button("toolBarBT", main.mainPageUI, main.toolBar);

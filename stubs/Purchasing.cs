@@ -1,7 +1,7 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing), the billing service: no store is reached. Initialize
 // hands the listener a controller holding the products the builder added. A purchase answers unpaid
 // (OnPurchaseFailed) unless a test's own call to StandInStore.PayNextPurchase has made the store pay the
-// next one; then it calls ProcessPurchase. Prices are what a test sets with StandInStore.SetPrice.
+// next one in the same run; then it calls ProcessPurchase. Prices are what a test sets with StandInStore.SetPrice.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -115,7 +115,7 @@ namespace UnityEngine.Purchasing
     public class StandInStore : IStoreController, IExtensionProvider
     {
         internal static Dictionary<string, ProductMetadata> prices = new Dictionary<string, ProductMetadata>();
-        static bool payNext;
+        internal static bool payNext;
         IStoreListener listener;
         ProductCollection collection = new ProductCollection();
 

@@ -1,6 +1,4 @@
 // Job 20: the back key (android_backBT on the kept setting object) in the scenes as the game loads them.
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +17,9 @@ public class BackKeyTests
     {
         setting setting = MainTests.OnMainPage(s => s.money = 500);
         Host.Click("Canvas/mainPage/toolBarBT");
+        Assert.True(Host.Click("Canvas/toolBar/languageBT"));
+        Back(1);
+        Assert.False(Shown("Canvas/toolBar/language"));
         Back(0);
         Assert.False(Shown("Canvas/toolBar"));
         Host.Click("Canvas/mainPage/money/openGoldShop");
@@ -60,8 +61,7 @@ public class BackKeyTests
     [Fact]
     public void BackKeyClosesEachShopPanelThenGoesToTheMainPage()
     {
-        Run.Start(Run.NewSave(), new Dictionary<string, Action> { { "shop", ShopScene.Build } });
-        Run.Load("shop");
+        ShopTests.InShop(0);
         Host.Click("Canvas/money/openGoldShop");
         Back(0);
         Assert.False(Shown("Canvas/goldShop"));

@@ -128,11 +128,9 @@ public class CollectMissionTests
 
     static setting In(string scene, Action<setting> prepare)
     {
-        Run.Start(Run.NewSave(), new Dictionary<string, Action> { { "collect", Collection }, { "mission", Missions } });
-        prepare(Run.Setting());
-        Run.Load(scene);
-        Host.Step();
-        return Run.Setting();
+        setting setting = Run.OnMainPage(prepare, new Dictionary<string, Action> { { "collect", Collection }, { "mission", Missions } });
+        Run.Visit(scene);
+        return setting;
     }
 
     [Fact]
@@ -147,8 +145,9 @@ public class CollectMissionTests
         Assert.NotNull(GameObject.Find("Canvas/page0/monster0/model/part0").GetComponent<Objectcontrol>());
 
         setting.ownMonster[1] = true;
-        Run.Load("collect");
+        Host.Press(KeyCode.Escape);
         Host.Step();
+        Run.Visit("collect");
         Assert.True(Host.Click("Canvas/page0/monster1"));
         Assert.Equal(1, setting.monstertype);
         Assert.True(Host.Click("Canvas/page0/next"));
@@ -204,7 +203,9 @@ public class CollectMissionTests
         Assert.Equal(3, setting.missionState[51]);
 
         setting.coughtMonster[3] = 5;
-        Run.Load("mission");
+        Host.Click("Canvas/back");
+        Host.Step();
+        Run.Visit("mission");
         Host.Click("Canvas/page1/right");
         Host.Wait(0.5f);
         Assert.Equal("4/4", Run.Find<Text>("Canvas/page2/list/mission0/panel/reward/caught").text);
@@ -224,6 +225,5 @@ public class CollectMissionTests
         Assert.True(GameObject.Find("Canvas/page3/list/mission0").activeSelf);
         Assert.Equal(new Vector2(-40, -10), Run.Find<RectTransform>("Canvas/page3/list/mission0").anchoredPosition);
         Assert.Equal("0/3", Run.Find<Text>("Canvas/page3/list/mission0/panel/reward/caught").text);
-        Assert.Empty(Host.errors);
     }
 }

@@ -9,11 +9,7 @@ public class MainTests
 {
     public static setting OnMainPage(Action<setting> prepare)
     {
-        Run.Start(Run.NewSave(), new Dictionary<string, Action> { { "mainPage", MainScene.Build } });
-        prepare(Run.Setting());
-        Run.Load("mainPage");
-        Host.Step();
-        return Run.Setting();
+        return Run.OnMainPage(prepare, new Dictionary<string, Action> { { "stage", StageScene.Build }, { "stage 1", StageScene.Build }, { "stage 2", StageScene.Build } });
     }
 
     [Fact]
@@ -81,7 +77,6 @@ public class MainTests
         Assert.Equal(1, setting.ItemNum[3]);
         Assert.Equal(-1, setting.bringItemType[0]);
         Assert.Equal(0, GameObject.Find("Canvas/readyBar/itemBar0").transform.childCount);
-        Assert.Empty(Host.errors);
     }
 
     [Fact]
@@ -107,7 +102,6 @@ public class MainTests
         Assert.Equal(3, Run.BackKey().backType);
         Assert.False(GameObject.Find("MonsterUI/choosMonster").activeSelf);
         Assert.True(GameObject.Find("Canvas/readyBar").activeSelf);
-        Assert.Empty(Host.errors);
     }
 
     [Fact]
@@ -142,7 +136,6 @@ public class MainTests
         Assert.False(content.GetChild(1).GetComponent<Button>().interactable);
         Host.Press(KeyCode.Escape);
         Assert.True(GameObject.Find("Canvas/farm").activeSelf);
-        Assert.Empty(Host.errors);
     }
 
     [Fact]

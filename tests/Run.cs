@@ -6,6 +6,15 @@ using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: NoScriptError]
+
+// Every test fails when a script threw during it, in any of its runs, as the Unity console would show it.
+[AttributeUsage(AttributeTargets.Assembly)]
+public class NoScriptError : Xunit.Sdk.BeforeAfterTestAttribute
+{
+    public override void Before(System.Reflection.MethodInfo test) { Host.errors.Clear(); }
+    public override void After(System.Reflection.MethodInfo test) { Assert.Empty(Host.errors); }
+}
 
 public static class Run
 {
@@ -25,6 +34,24 @@ public static class Run
         Scenes.Register(save, builders);
         Host.Launch();
         if (first != "title") Load(first);
+    }
+
+    // The main page as the game shows it after the title, the state prepared first, with the other scenes given.
+    public static setting OnMainPage(Action<setting> prepare, Dictionary<string, Action> builders)
+    {
+        builders["mainPage"] = MainScene.Build;
+        Start(NewSave(), builders);
+        prepare(Setting());
+        Load("mainPage");
+        Host.Step();
+        return Setting();
+    }
+
+    // Presses a main page button that loads another scene, and lets that scene start.
+    public static void Visit(string button)
+    {
+        Assert.True(Host.Click("Canvas/mainPage/" + button));
+        Host.Step(2);
     }
 
     // Loads a scene as the game does, through SceneManager, and lets a frame pass.

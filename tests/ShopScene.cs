@@ -15,37 +15,8 @@ public static class ShopScene
         shop.locked = new Material { name = "locked" };
         shop.collect_p = new Material { name = "collect_p" };
 
-        GameObject loading = Scenes.UI("loading", canvas);
-        loading.AddComponent<Image>();
-        loading.AddComponent<loading>();
-        Scenes.UI("slider", loading).AddComponent<Slider>();
-        loading.SetActive(false);
-
-        GameObject moneyObj = Scenes.UI("money", canvas);
-        moneyShop money = moneyObj.AddComponent<moneyShop>();
-        money.money = moneyObj.AddComponent<Text>();
-        money.loading = loading;
-        money.restore = Scenes.UI("restore", moneyObj);
-        money.goldShop = Scenes.UI("goldShop", canvas);
-        CompleteProject.Purchaser purchaser = moneyObj.AddComponent<CompleteProject.Purchaser>();
-        purchaser.moneyObj = moneyObj;
-        purchaser.product = new Text[5];
-        for (int i = 0; i < 5; i++) purchaser.product[i] = Scenes.UI("price" + i, money.goldShop).AddComponent<Text>();
-        money.BTs = new[]
-        {
-            Scenes.Button("Buy1000Coins", money.goldShop, purchaser.Buy1000Coins),
-            Scenes.Button("Buy5500Coins", money.goldShop, purchaser.Buy5500Coins),
-            Scenes.Button("Buy22000Coins", money.goldShop, purchaser.Buy22000Coins),
-        };
-        money.nonBTs = new[]
-        {
-            Scenes.Button("Buy4X4Stage", money.goldShop, purchaser.Buy4X4Stage),
-            Scenes.Button("BuyItemSlot", money.goldShop, purchaser.BuyItemSlot),
-        };
-        Scenes.Button("cancel", money.goldShop, money.cancel);
-        money.goldShop.SetActive(false);
-        Scenes.Button("openGoldShop", moneyObj, money.openGoldShop);
-        Scenes.Button("back", moneyObj, money.back);
+        moneyShop money = MainScene.Money(canvas, canvas, MainScene.Loading(canvas));
+        Scenes.Button("back", money.gameObject, money.back);
 
         shop.mainShop = Scenes.UI("mainShop", canvas);
         GameObject giftStand = Scenes.Obj("gift", shop.mainShop);
@@ -60,7 +31,7 @@ public static class ShopScene
         Scenes.Button("openGiftInfo", shop.mainShop, shop.openGiftInfo);
         shop.bt = Scenes.Button("watchAds", shop.mainShop, shop.watchAds);
 
-        giftOpen opening = giftStand.AddComponent<giftOpen>();
+        giftOpen opening = shop.mainShop.AddComponent<giftOpen>();
         shop.giftOpenUI = Scenes.UI("giftOpen", canvas);
         Scenes.UI("bg", shop.giftOpenUI);
         opening.giftLight = Scenes.UI("light", shop.giftOpenUI);

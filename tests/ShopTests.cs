@@ -9,15 +9,16 @@ using Xunit;
 
 public class ShopTests
 {
-    static Dictionary<string, Action> Builders() { return new Dictionary<string, Action> { { "shop", ShopScene.Build } }; }
-
-    static setting InShop(int money, string save = null)
+    static Dictionary<string, Action> Builders()
     {
-        Run.Start(save ?? Run.NewSave(), Builders());
-        Run.Setting().money = money;
-        Run.Load("shop");
-        Host.Step();
-        return Run.Setting();
+        return new Dictionary<string, Action> { { "shop", ShopScene.Build }, { "mainPage", MainScene.Build }, { "teachStage", TutorialTests.Build } };
+    }
+
+    internal static setting InShop(int money)
+    {
+        setting setting = Run.OnMainPage(s => s.money = money, Builders());
+        Run.Visit("shop");
+        return setting;
     }
 
     [Fact]
@@ -30,8 +31,8 @@ public class ShopTests
         Host.Step();
         Assert.Equal("teachStage", Host.activeScene.name);
         Run.Setting().money = 100;
-        Run.Load("shop");
-        Host.Step();
+        Run.Load("mainPage");
+        Run.Visit("shop");
         Assert.True(Host.Click("Canvas/mainShop/openItemShop"));
         Host.Wait(0.5f);
         Assert.True(Host.Click("Canvas/ItemShop/items/item0/price/buy"));
@@ -78,6 +79,9 @@ public class ShopTests
         Host.Wait(0.5f);
         Assert.True(GameObject.Find("Canvas/mainShop").activeSelf);
         Assert.Equal(0, Run.BackKey().backType);
+        Host.Click("Canvas/money/back");
+        Host.Step();
+        Assert.Equal("mainPage", Host.activeScene.name);
     }
 
     [Fact]
@@ -107,8 +111,8 @@ public class ShopTests
         Host.Step();
         Assert.False(GameObject.Find("Canvas/giftOpen").activeSelf);
         Assert.Equal(0, GameObject.Find("Canvas/giftOpen/spawn").transform.childCount);
+        Assert.True(GameObject.Find("Canvas/mainShop/gift/box").activeInHierarchy);
         Assert.False(Run.Find<Button>("Canvas/mainShop/Image (6)/openGift").interactable);
-        Assert.Empty(Host.errors);
     }
 
     static int PlayerPrefsGift() { return PlayerPrefs.GetInt("gift"); }
@@ -119,7 +123,7 @@ public class ShopTests
         setting setting = InShop(0);
         for (int i = 41; i < 81; i++) setting.ownMonster[i] = true;
         setting.gift = 40;
-        giftOpen opening = GameObject.Find("Canvas/mainShop/gift").GetComponent<giftOpen>();
+        giftOpen opening = GameObject.Find("Canvas/mainShop").GetComponent<giftOpen>();
         for (int i = 0; i < 40; i++)
         {
             int items = setting.ItemNum.Sum(), money = setting.money;
@@ -161,9 +165,9 @@ public class ShopTests
     public void GoldShopGrantsOnlyWhatTheStorePaidFor()
     {
         StandInStore.SetPrice(CompleteProject.Purchaser.kProductIDConsumable1, "TWD", 30m);
-        setting setting = InShop(0);
+        setting setting = Run.OnMainPage(s => { }, Builders());
         Assert.Equal("TWD 30", Run.Find<Text>("Canvas/goldShop/price0").text);
-        Assert.True(Host.Click("Canvas/money/openGoldShop"));
+        Assert.True(Host.Click("Canvas/mainPage/money/openGoldShop"));
         Assert.Equal(2, Run.BackKey().backType);
 
         Assert.True(Host.Click("Canvas/goldShop/Buy1000Coins"));
@@ -189,8 +193,5 @@ public class ShopTests
 
         Host.Click("Canvas/goldShop/cancel");
         Assert.False(GameObject.Find("Canvas/goldShop").activeSelf);
-        Host.Click("Canvas/money/back");
-        Host.Step();
-        Assert.Equal("mainPage", Host.activeScene.name);
     }
 }

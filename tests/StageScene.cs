@@ -97,6 +97,10 @@ public static class StageScene
         music.lv8Music = new AudioClip();
         music.warmFlash = Scenes.Obj("warmFlash", bgRoot);
         music.warmFlash.SetActive(false);
+        // Seven pieces of scenery, then (child 7) where each level from 6 on lays a bg8 after its first piece,
+        // then the level backgrounds, destroyed one a level.
+        for (int i = 0; i < 7; i++) Scenes.Obj("part", bgAll);
+        Scenes.Obj("piece", Scenes.Obj("bg8", bgAll));
         for (int i = 0; i < 10; i++)
         {
             change.BG[i] = Scenes.Obj("bg" + i, bgAll);
@@ -250,6 +254,7 @@ public static class StageScene
         cards.inStage = true;
         cards.monsters = MainScene.Monsters();
         cards.monstersUI = Host.Prefab("card");
-        Scenes.Obj("frame", cards.monstersUI).AddComponent<newCubeUI>();
+        Scenes.Obj("frame", cards.monstersUI);
+        Scenes.Button("OK", cards.monstersUI, cards.monstersUI.AddComponent<newCubeUI>().NewOK);
     }
 }

@@ -57,7 +57,6 @@ public class StageTests
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(ground.maxcombo, setting.maxCombo[0]);
         Assert.Equal(1, setting.maxLevel[0]);
-        Assert.Empty(Host.errors);
     }
 
     [Fact]
@@ -88,13 +87,14 @@ public class StageTests
     }
 
     [Fact]
-    public void MonsterCaughtForTheFirstTimeGetsACardShownAtGameOver()
+    public void MonstersCaughtForTheFirstTimeGetCardsShownOneAfterAnotherAtGameOver()
     {
         ground ground = InStage("stage", s => { });
         Send(spawn => spawn.monster[0].GetComponent<monster>().monsters[9], 1.5f);
+        Send(spawn => spawn.monster[0].GetComponent<monster>().monsters[12], 2f);
         Host.Wait(2f);
         setting setting = Run.Setting();
-        Assert.True(setting.ownMonster[9]);
+        Assert.True(setting.ownMonster[9] && setting.ownMonster[12]);
         Assert.Equal(1, setting.missionState[9 * 4 + 50]);
         Transform cards = GameObject.Find("MonsterUI").transform;
         Assert.Equal("monster 9(Clone)", cards.GetChild(0).GetChild(0).GetChild(0).name);
@@ -105,6 +105,12 @@ public class StageTests
         Host.Step();
         Host.Click("Canvas/revive/skip");
         Assert.True(cards.GetChild(0).gameObject.activeSelf);
+        Assert.False(cards.GetChild(1).gameObject.activeSelf);
+        Assert.True(Host.Click(cards.GetChild(0).GetChild(1).GetComponent<Button>()));
+        Host.Step();
+        Assert.Equal(1, cards.childCount);
+        Assert.True(cards.GetChild(0).gameObject.activeSelf);
+        Assert.Equal("monster 12(Clone)", cards.GetChild(0).GetChild(0).GetChild(0).name);
     }
 
     static void LevelUp()
@@ -149,13 +155,21 @@ public class StageTests
     }
 
     [Fact]
-    public void EightLevelsChangeTheMusic()
+    public void EightLevelsChangeTheMusicAndTheStagePlaysOn()
     {
         ground ground = InStage("stage", s => { });
-        while (ground.lv < 8) LevelUp();
+        for (int i = 0; i < 10; i++)
+        {
+            ground.health = 5; // all hearts for each level: this test plays the level changes, not the catches
+            LevelUp();
+            Host.Wait(0.6f);
+        }
         Host.Wait(1f);
+        Assert.Equal(10, ground.lv);
         Assert.Same(Run.Find<BGMChange>("BG/BG").lv8Music, GameObject.Find("Main Camera").GetComponent<AudioSource>().clip);
         Assert.Equal("" + (ground.lv + 1), Run.Find<Text>("Canvas/LV").text);
+        Assert.False(GameObject.Find("Main Camera").GetComponent<changeLV>().changing);
+        Assert.Equal(3, GameObject.Find("BG/BG/bg8").transform.childCount);
     }
 
     [Fact]

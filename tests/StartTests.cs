@@ -7,16 +7,16 @@ using Xunit;
 
 public class StartTests
 {
-    static Dictionary<string, Action> WithMainPage()
+    internal static Dictionary<string, Action> Builders()
     {
-        return new Dictionary<string, Action> { { "mainPage", MainScene.Build } };
+        return new Dictionary<string, Action> { { "mainPage", MainScene.Build }, { "teachStage", TutorialTests.Build } };
     }
 
     [Fact]
     public void FirstTapGoesToTheTutorialThenTheSavedStateGoesToTheMainPage()
     {
         string save = Run.NewSave();
-        Run.Start(save, WithMainPage());
+        Run.Start(save, Builders());
         Host.Wait(1f);
         Host.Tap(500, 300);
         Assert.Equal("title", Host.activeScene.name);
@@ -34,20 +34,19 @@ public class StartTests
         Assert.True((DateTime.Now - setting.clicktime).TotalMinutes < 1);
 
         Run.Load("mainPage");
-        Run.Start(save, WithMainPage());
+        Run.Start(save, Builders());
         Host.Wait(4f);
         Host.Tap(500, 300);
         Host.Step();
         Assert.Equal("mainPage", Host.activeScene.name);
         Assert.Equal("1", Run.Find<Text>("Canvas/mainPage/catched").text);
-        Assert.Empty(Host.errors);
     }
 
     [Fact]
     public void ChosenLanguageShowsAndIsKeptForTheNextRun()
     {
         string save = Run.NewSave();
-        Run.Start(save, WithMainPage());
+        Run.Start(save, Builders());
         Host.Wait(4f);
         Assert.True(GameObject.Find("Canvas/languageBG/language").activeSelf);
         Assert.True(Host.Click("Canvas/languageBG/language/Lan1"));
@@ -55,7 +54,7 @@ public class StartTests
         Assert.Equal("teachStage", Host.activeScene.name);
         Assert.Equal(1, Run.Setting().languageType);
 
-        Run.Start(save, WithMainPage());
+        Run.Start(save, Builders());
         Host.Step();
         Assert.Equal(1, Run.Setting().languageType);
         Assert.Equal("點擊開始", Run.Find<Text>("Canvas/title/tapToStart").text);
@@ -66,7 +65,7 @@ public class StartTests
     [Fact]
     public void BackKeyOnTheTitleQuits()
     {
-        Run.Start(Run.NewSave(), WithMainPage());
+        Run.Start(Run.NewSave(), Builders());
         Host.Wait(1f);
         Host.Press(KeyCode.Escape);
         Assert.True(Host.quit);
@@ -78,7 +77,7 @@ public class SettingsPanelTests
     [Fact]
     public void BackKeyClosesTheTitleSettingsPanelAndItsLanguagePanel()
     {
-        Run.Start(Run.NewSave(), new Dictionary<string, Action>());
+        Run.Start(Run.NewSave(), StartTests.Builders());
         Host.Wait(4f);
         GameObject panel = GameObject.Find("Canvas/toolBar");
         Assert.True(Host.Click("Canvas/toolBarBT"));
