@@ -47,7 +47,7 @@ public class TutorialTests
         return patterns;
     }
 
-    public static void Build()
+    internal static void Build()
     {
         GameObject camera = Scenes.Obj("Main Camera", null);
         camera.tag = "MainCamera";
