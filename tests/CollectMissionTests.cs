@@ -214,12 +214,13 @@ public class CollectMissionTests
     }
 
     [Fact]
-    public void NewGameShowsTheFirstMissionOfPageThree()
+    public void NewGameShowsAMissionOnEachPage()
     {
         In("mission", s => { });
         Assert.True(GameObject.Find("Canvas/page1/group0/mission0").activeSelf);
         Host.Click("Canvas/page1/right");
         Host.Wait(0.5f);
+        Assert.True(GameObject.Find("Canvas/page2/list/mission0").activeSelf);
         Host.Click("Canvas/page2/right");
         Host.Wait(0.5f);
         Assert.True(GameObject.Find("Canvas/page3/list/mission0").activeSelf);
