@@ -57,11 +57,7 @@ public static class Program
         GameObject canvas = Scenes.UI("Canvas", null);
         canvas.AddComponent<AudioSource>();
         UI ui = canvas.AddComponent<UI>();
-        ui.loading = Scenes.UI("loading", canvas);
-        ui.loading.AddComponent<Image>();
-        ui.loading.AddComponent<loading>();
-        Scenes.UI("slider", ui.loading).AddComponent<Slider>();
-        ui.loading.SetActive(false);
+        ui.loading = MainScene.Loading(canvas);
         Scenes.UI("toolBar", Scenes.UI("pauseUI", canvas)).AddComponent<toolbar>();
         Scenes.Button("pass", canvas, ui.PassTutorial);
         new GameObject("ground").AddComponent<groundTeach>().enabled = false;

@@ -113,11 +113,7 @@ public static class Scenes
         title.saving.AddComponent<SavingGame>();
         title.saving.SetActive(false);
 
-        title.loading = UI("loading", canvas);
-        title.loading.AddComponent<Image>();
-        title.loading.AddComponent<loading>();
-        UI("slider", title.loading).AddComponent<Slider>();
-        title.loading.SetActive(false);
+        title.loading = MainScene.Loading(canvas);
         title.clicked = true;
 
         GameObject startOp = UI("StartOp", canvas);
