@@ -2,7 +2,8 @@
 //   dotnet run --project example -- SAVE_FOLDER [tap | language N | back]
 // The title scene plays its opening, then the player taps low on the screen (tap), picks language N on
 // the first-run language panel (language N), or presses the back key (back). In the tutorial the example
-// presses its pass button, which goes on to the main page (MainScene.cs), whose Canvas keeps the state (SavingGame).
+// presses its pass button, which goes on to the main page (MainScene.cs), whose Canvas keeps the state
+// (SavingGame).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
