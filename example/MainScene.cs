@@ -87,7 +87,7 @@ public static class MainScene
         main.farmUI = Hidden(Scenes.UI("farm", canvas));
         main.farmUI2 = Hidden(Scenes.UI("farm2", canvas));
         main.expendFarmUI = Hidden(Scenes.UI("expendFarm", canvas));
-        main.loading = Loading(canvas);
+        main.loading = Loading(Scenes.UI("loadingCanvas", null)); // shown while the page hides its Canvas
 
         Scenes.UI("menu", main.mainPageUI);
         main.money = Money(main.mainPageUI, canvas, main.loading).money;

@@ -13,7 +13,7 @@ public static class Program
 {
     public static int Main(string[] args)
     {
-        if (args.Length < 1)
+        if (args.Length < 1 || (args.Length == 2 && args[1] == "language"))
         {
             Console.WriteLine("usage: SAVE_FOLDER [tap | language N | back]");
             return 2;

@@ -202,7 +202,9 @@ public class CollectMissionTests
         Assert.True(Host.Click("Canvas/page2/list/mission1/panel/reward"));
         Assert.Equal(3, setting.missionState[51]);
 
-        setting.coughtMonster[3] = 5;
+        setting.coughtMonster[3] = 4; // exactly as many as asked
+        setting.coughtMonster[1] = 3;
+        setting.coughtMonster[2] = 5;
         Host.Click("Canvas/back");
         Host.Step();
         Run.Visit("mission");
@@ -211,6 +213,11 @@ public class CollectMissionTests
         Assert.Equal("4/4", Run.Find<Text>("Canvas/page2/list/mission0/panel/reward/caught").text);
         Assert.True(Host.Click("Canvas/page2/list/mission0/panel/reward"));
         Assert.True(setting.ownMonster[3]);
+        Host.Click("Canvas/page2/right");
+        Host.Wait(0.5f);
+        Assert.Equal("3/3", Run.Find<Text>("Canvas/page3/list/mission0/panel/reward/caught").text);
+        Assert.True(Host.Click("Canvas/page3/list/mission0/panel/reward"));
+        Assert.Equal(3, setting.missionState[240]);
     }
 
     [Fact]

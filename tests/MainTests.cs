@@ -139,6 +139,18 @@ public class MainTests
     }
 
     [Fact]
+    public void FarmExpandsNoFurtherThanItsNineRanches()
+    {
+        setting setting = OnMainPage(s => { s.openedFarmRanch = 8; s.money = 20000; });
+        Host.Click("Canvas/mainPage/openFarm");
+        Host.Click("Canvas/farm/expendFarmBT");
+        Assert.True(Host.Click("Canvas/expendFarm/buy"));
+        Assert.Equal(9, setting.openedFarmRanch);
+        Assert.False(Host.Click("Canvas/farm/expendFarmBT"));
+        Assert.False(GameObject.Find("Canvas/expendFarm").activeSelf);
+    }
+
+    [Fact]
     public void FarmMonstersMakeACoinAMinuteUpToTenAndTwiceThatForFurBalls()
     {
         setting setting = OnMainPage(s => { s.farmMonster[0] = 3; s.farmMonster[1] = 5; s.openedFarmRanch = 2; s.clicktime = DateTime.Now.AddMinutes(-30); });

@@ -172,6 +172,25 @@ public class StageTests
         Assert.Equal(3, GameObject.Find("BG/BG/bg8").transform.childCount);
     }
 
+    // The level change's own flash (lvChange), shown by the camera's animation: it flashes three times, each time it is shown.
+    [Fact]
+    public void LevelChangeFlashPlaysEachTimeItIsShown()
+    {
+        InStage("stage", s => { });
+        GameObject flash = Scenes.UI("lvFlash", GameObject.Find("Canvas"));
+        flash.SetActive(false);
+        flash.AddComponent<Image>();
+        flash.AddComponent<coinModeFlash>().lvChange = true;
+        for (int shown = 0; shown < 2; shown++)
+        {
+            flash.SetActive(true);
+            Host.Wait(0.5f);
+            Assert.True(flash.activeSelf);
+            Host.Wait(2f);
+            Assert.False(flash.activeSelf);
+        }
+    }
+
     [Fact]
     public void PauseMenuStopsResumesReplaysAndGoesBack()
     {

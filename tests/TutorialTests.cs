@@ -84,6 +84,7 @@ public class TutorialTests
         count.number = Scenes.Blank<Sprite>(10);
         count.numberPos = new SpriteRenderer[4];
 
+        Scenes.Obj("MonsterUI", null).AddComponent<chooseUI>().inStage = true;
         GameObject monster = Scenes.Obj("monster", null);
         stageSetting stage = monster.AddComponent<stageSetting>();
         stage.speed = new[] { 1.5f };
@@ -185,5 +186,15 @@ public class TutorialTests
         Host.Press(KeyCode.Escape);
         Assert.True(GameObject.Find("Canvas/pauseUI").activeSelf);
         Assert.Equal(0f, Time.timeScale);
+    }
+
+    [Fact]
+    public void StarCaughtInTheTutorialRisesAndIsGone()
+    {
+        InTutorial();
+        Host.Click("Canvas/skip");
+        GameObject star = GameObject.Instantiate(StageScene.Feedback()[83], new Vector3(1.5f, -1.2f, 0), Quaternion.Euler(0, -90, 0), GameObject.Find("monster").transform);
+        Host.Wait(2f);
+        Assert.True(star == null);
     }
 }

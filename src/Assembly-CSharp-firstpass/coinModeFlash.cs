@@ -65,6 +65,7 @@ public class coinModeFlash : MonoBehaviour
             starIm.color = Color.black;
         }
         t = 0;
+        times = 0;
         im = GetComponent<UnityEngine.UI.Image>();
         im.color = Color.black;
     }

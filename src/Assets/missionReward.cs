@@ -87,7 +87,7 @@ public class missionReward : MonoBehaviour
                     caughtNum[0].text = setting.coughtMonster[askMonster[0]] + "/" + askCatch;
                 }
 
-                if (setting.coughtMonster[askMonster[0]] > askCatch)
+                if (setting.coughtMonster[askMonster[0]] >= askCatch)
                 {
                     setting.missionState[missionNum] = 2;
                     bt.interactable = true;
@@ -121,7 +121,7 @@ public class missionReward : MonoBehaviour
                     caughtNum[1].text = setting.coughtMonster[askMonster[1]] + "/" + askCatch;
                 }
 
-                if (setting.coughtMonster[askMonster[0]] > askCatch && setting.coughtMonster[askMonster[1]] > askCatch)
+                if (setting.coughtMonster[askMonster[0]] >= askCatch && setting.coughtMonster[askMonster[1]] >= askCatch)
                 {
                     setting.missionState[missionNum] = 2;
                     bt.interactable = true;

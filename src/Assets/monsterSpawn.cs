@@ -49,6 +49,7 @@ public class monsterSpawn : MonoBehaviour
         if(GD.changing)
         {
             transform.gameObject.SetActive(false);
+            return;
         }
 
         t -= 1 * Time.deltaTime;

@@ -133,6 +133,8 @@ public class TeachState : MonoBehaviour {
 				}
 			}
 			if (GD.energy >= 1) {
+				teachUI [2].SetActive (false);
+				steps [2].SetActive (false);
 				steps [4].SetActive (true);
 				catchedNum = 0;
 				unCatched = 0;
@@ -160,6 +162,7 @@ public class TeachState : MonoBehaviour {
 				}
 			}
 			if (GD.energy >= 1) {
+				steps [3].SetActive (false);
 				steps [4].SetActive (true);
 				catchedNum = 0;
 				unCatched = 0;

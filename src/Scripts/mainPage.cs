@@ -70,21 +70,21 @@ public class mainPage : MonoBehaviour {
 
     public void Shop() {
         loading.SetActive(true);
-        StartCoroutine(load.LoadScene("shop"));
+        load.StartCoroutine(load.LoadScene("shop"));
         MonsterUI.SetActive(false);
         gameObject.SetActive(false);
     }
 
     public void collect() {
         loading.SetActive(true);
-        StartCoroutine(load.LoadScene("collect"));
+        load.StartCoroutine(load.LoadScene("collect"));
         MonsterUI.SetActive(false);
         gameObject.SetActive(false);
     }
 
     public void mission() {
         loading.SetActive(true);
-        StartCoroutine(load.LoadScene("mission"));
+        load.StartCoroutine(load.LoadScene("mission"));
         MonsterUI.SetActive(false);
         gameObject.SetActive(false);
     }
@@ -132,7 +132,7 @@ public class mainPage : MonoBehaviour {
         setting.difficultType = 0;
         setting.X2type = 3;
         loading.SetActive(true);
-        StartCoroutine(load.LoadScene("stage"));
+        load.StartCoroutine(load.LoadScene("stage"));
         MonsterUI.SetActive(false);
         gameObject.SetActive(false);
     }
@@ -141,7 +141,7 @@ public class mainPage : MonoBehaviour {
         setting.difficultType = 1;
         setting.X2type = 3;
         loading.SetActive(true);
-        StartCoroutine(load.LoadScene("stage 1"));
+        load.StartCoroutine(load.LoadScene("stage 1"));
         MonsterUI.SetActive(false);
         gameObject.SetActive(false);
     }
@@ -150,7 +150,7 @@ public class mainPage : MonoBehaviour {
         setting.difficultType = 2;
         setting.X2type = 4;
         loading.SetActive(true);
-        StartCoroutine(load.LoadScene("stage 2"));
+        load.StartCoroutine(load.LoadScene("stage 2"));
         MonsterUI.SetActive(false);
         gameObject.SetActive(false);
     }
@@ -228,6 +228,9 @@ public class mainPage : MonoBehaviour {
         setting.openedFarmRanch++;
         expendFarmBT.transform.position = new Vector3(-5.5f + (setting.openedFarmRanch % 3) * 0.7f, 7.3f + (setting.openedFarmRanch / 3) * -0.7f,
                 -0.9f + (setting.openedFarmRanch / 3) * -0.4f);
+        if(setting.openedFarmRanch > 8) {
+            expendFarmBT.SetActive(false);
+        }
         backBT.backType = 6;
         expendFarmUI.SetActive(false);
         save.SaveGame();

@@ -154,6 +154,7 @@ public class menuAI : MonoBehaviour {
             animationType = 2;
             t = 0;
             LRrotate = 1;
+            played = false;
         }
     }
 

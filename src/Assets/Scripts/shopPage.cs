@@ -107,7 +107,7 @@ public class shopPage : MonoBehaviour {
                 tap = true;
                 isDraging = true;
                 startTouch = Input.mousePosition;
-            } else if (Input.GetMouseButtonDown(0)) {
+            } else if (Input.GetMouseButtonUp(0)) {
                 isDraging = false;
                 Reset();
             }

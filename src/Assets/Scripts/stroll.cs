@@ -40,7 +40,7 @@ public class stroll : MonoBehaviour {
                 expendborder = (GD.type - 3) * 0.5f;
             else
                 expendborder = (GD2.type - 3) * 0.5f;
-        } else if (Input.GetMouseButtonDown(0)) {
+        } else if (Input.GetMouseButtonUp(0)) {
             isDraging = false;
             Reset();
         }

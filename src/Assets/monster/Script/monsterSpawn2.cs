@@ -32,6 +32,7 @@ public class monsterSpawn2 : MonoBehaviour
         if (GD.changing)
         {
             transform.gameObject.SetActive(false);
+            return;
         }
 
         if (active)

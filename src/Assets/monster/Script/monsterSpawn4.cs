@@ -32,6 +32,7 @@ public class monsterSpawn4 : MonoBehaviour
         if (GD.changing)
         {
             transform.gameObject.SetActive(false);
+            return;
         }
 
         t -= 1f * Time.deltaTime;
