@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public static class StageScene
 {
-    static GameObject Walker(string name, string tag, GameObject[] feedback)
+    internal static GameObject Walker(string name, string tag, GameObject[] feedback)
     {
         GameObject go = Host.Prefab(name);
         go.tag = tag;

@@ -193,7 +193,7 @@ public class TutorialTests
     {
         InTutorial();
         Host.Click("Canvas/skip");
-        GameObject star = GameObject.Instantiate(StageScene.Feedback()[83], new Vector3(1.5f, -1.2f, 0), Quaternion.Euler(0, -90, 0), GameObject.Find("monster").transform);
+        GameObject star = GameObject.Instantiate(StageScene.Walker("star", "star", null), new Vector3(1.5f, -1.2f, 0), Quaternion.Euler(0, -90, 0), GameObject.Find("monster").transform);
         Host.Wait(2f);
         Assert.True(star == null);
     }
