@@ -1,4 +1,4 @@
-// Job 20: the back key (android_backBT on the kept setting object) in the scenes as the game loads them.
+// The back key (android_backBT on the kept setting object) in the scenes as the game loads them.
 using UnityEngine;
 using Xunit;
 

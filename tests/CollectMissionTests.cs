@@ -1,4 +1,4 @@
-// Jobs 18 and 19: the collection ("collect", build index 3) and the missions ("mission", build index 4).
+// The collection ("collect", build index 3) and the missions ("mission", build index 4).
 using System;
 using System.Collections.Generic;
 using UnityEngine;

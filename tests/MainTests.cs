@@ -1,4 +1,4 @@
-// Jobs 6 to 9 on the main page: the ready bar and stage start, the stage's monster, items to bring, the farm.
+// The main page: the ready bar and stage start, the stage's monster, items to bring, the farm.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

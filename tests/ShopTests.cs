@@ -1,4 +1,4 @@
-// Jobs 14 to 17 in the shop scene, and job 4's save kept for the next run.
+// The shop scene: gifts, the item shop, coins for an ad, the gold shop, and the save kept for the next run.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Jobs 10 to 13 in a stage: play, items, the pause menu, game over and revive.
+// A stage: play, items, the pause menu, game over and revive.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

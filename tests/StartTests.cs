@@ -1,4 +1,4 @@
-// Jobs 1 to 4: the start, the language, the settings panel, and the save kept between runs.
+// The start, the language, the settings panel, and the save kept between runs.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

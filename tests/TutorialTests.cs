@@ -1,4 +1,4 @@
-// Job 5: the tutorial ("teachStage", build index 6) from its story through its catch practice to the pass.
+// The tutorial ("teachStage", build index 6) from its story through its catch practice to the pass.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
