@@ -88,7 +88,7 @@ public class giftOpen : MonoBehaviour
                                 Instantiate(items[5], new Vector3(240, 450, -80), Quaternion.Euler(new Vector3(0, 0, 0)), spwanPos);
 
                             }
-                            spwanPos.GetChild(0).transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+                            spwanPos.GetChild(0).localScale = new Vector3(0.6f, 0.6f, 0.6f);
 
                         }
                         if(change >= 24 + 40 && change < 24 + 40 + 8)
@@ -106,12 +106,12 @@ public class giftOpen : MonoBehaviour
                                 Instantiate(items[6], new Vector3(240, 450, -80), Quaternion.Euler(new Vector3(0, 0, 0)), spwanPos);
 
                             }
-                            spwanPos.GetChild(0).transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+                            spwanPos.GetChild(0).localScale = new Vector3(0.6f, 0.6f, 0.6f);
                         }
                         if(change >= 24 + 40 + 8)
                         {
                             Instantiate(items[7], new Vector3(240, 450, -80), Quaternion.Euler(new Vector3(0, 0, 0)), spwanPos);
-                            spwanPos.GetChild(0).transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+                            spwanPos.GetChild(0).localScale = new Vector3(0.6f, 0.6f, 0.6f);
                         }
                         giftText.transform.parent.gameObject.SetActive(true);
 

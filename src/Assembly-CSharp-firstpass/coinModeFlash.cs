@@ -34,7 +34,7 @@ public class coinModeFlash : MonoBehaviour
             }
             if (t <= 0f && !ST.coinMode) {
                 gameObject.SetActive(false);
-                starFlash.gameObject.SetActive(false);
+                starFlash.SetActive(false);
             }
         }
         else {
@@ -60,7 +60,7 @@ public class coinModeFlash : MonoBehaviour
     }
     private void OnEnable() {
         if (!lvChange) {
-            starFlash.gameObject.SetActive(true);
+            starFlash.SetActive(true);
             starIm = starFlash.GetComponent<UnityEngine.UI.Image>();
             starIm.color = Color.black;
         }

@@ -38,8 +38,8 @@ public class collect : MonoBehaviour
     }
     IEnumerator time() {
         yield return new WaitForSecondsRealtime(0.16f);
-        page[0].gameObject.SetActive(false);
-        page[1].gameObject.SetActive(true);
+        page[0].SetActive(false);
+        page[1].SetActive(true);
     }
 
 }

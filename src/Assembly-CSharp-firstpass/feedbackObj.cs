@@ -99,7 +99,7 @@ public class feedbackObj : MonoBehaviour
                     transform.Translate(Vector3.back * (t - 12) * Time.deltaTime);
                 }
             }
-            if (transform.position.y > -0.35f && GetComponent<feedbackObj>().gameObject.CompareTag("star") && !getStar && !teach) {
+            if (transform.position.y > -0.35f && gameObject.CompareTag("star") && !getStar && !teach) {
                 GD.starUp();
                 getStar = true;
             }

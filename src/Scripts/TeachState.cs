@@ -32,7 +32,7 @@ public class TeachState : MonoBehaviour {
 			if (Input.GetMouseButtonUp (0)) {
 				if (storyNum < 4) {
 					storyNum++;
-					story [storyNum].gameObject.SetActive (true);
+					story [storyNum].SetActive (true);
 				} else {
 					Time.timeScale = 1;
 					story [0].transform.parent.gameObject.SetActive (false);

@@ -68,17 +68,17 @@ public class changeLV : MonoBehaviour {
 				XX.transform.SetParent (null);
 				XX.transform.rotation = Quaternion.Euler (new Vector3 (0, -90, 0));
 				XX.transform.position = new Vector3 (-0.2014f, -1.5476f, -0.247f);
-				strollMask.gameObject.SetActive (true);
+				strollMask.SetActive (true);
 				if (GD.lv < 8) {
 					
-					flyObj [GD.lv].gameObject.SetActive (true);
-					Destroy (BG [GD.lv - 1].gameObject);
+					flyObj [GD.lv].SetActive (true);
+					Destroy (BG [GD.lv - 1]);
 					if (GD.lv >= 6) {
 						Instantiate (bg8,new Vector3(-14.3f,-6.51f,0),Quaternion.Euler(new Vector3(0,-90,0)),BGall.transform.GetChild(7));
 					}
 				} else {
 					if(GD.lv == 8){
-						Destroy (BG [GD.lv - 1].gameObject);
+						Destroy (BG [GD.lv - 1]);
 					}
 					Instantiate (bg8,new Vector3(-14.3f,-6.51f,0),Quaternion.Euler(new Vector3(0,-90,0)),BGall.transform.GetChild(7));
 					Destroy (BGall.transform.GetChild(7).GetChild(1).gameObject);
@@ -98,9 +98,9 @@ public class changeLV : MonoBehaviour {
 	}
 	public void LVup(){
 		XX.transform.SetParent (GameObject.Find("ground").transform.GetChild (1));
-		strollMask.gameObject.SetActive (false);
+		strollMask.SetActive (false);
 		if (GD.lv < 7) {
-			BG [GD.lv + 2].gameObject.SetActive (true);
+			BG [GD.lv + 2].SetActive (true);
 		}
 		changing = true;
 		ani.Play ("BGdinersor");

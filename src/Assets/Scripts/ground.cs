@@ -111,7 +111,7 @@ public class ground : MonoBehaviour {
 
         type = setting.X2type;
 
-        newCubeUI = GameObject.Find("MonsterUI").gameObject;
+        newCubeUI = GameObject.Find("MonsterUI");
 
 		save = GameObject.Find ("Canvas").GetComponent<SavingGame> ();
 
@@ -417,7 +417,7 @@ public class ground : MonoBehaviour {
                     monster.transform.GetChild(Random.Range(0, 4)).gameObject.SetActive(true);
                 }
             }
-            screenFlash.gameObject.SetActive(true);
+            screenFlash.SetActive(true);
             Time.timeScale = 0;
             energyBar.transform.GetChild(0).gameObject.SetActive(true);
 

@@ -265,7 +265,7 @@ public class shopPage : MonoBehaviour {
             openGiftBT.interactable = false;
         }
         Destroy(itemAppear.transform.parent.GetChild(3).GetChild(0).gameObject);
-        itemAppear.gameObject.SetActive(false);
+        itemAppear.SetActive(false);
     }
     public void ItemShopBar() {
         move = true;

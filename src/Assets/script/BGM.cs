@@ -5,10 +5,10 @@ public class BGM : MonoBehaviour //ㄅㄍㄇ
 {
     private void Awake()
     {
-        DontDestroyOnLoad(this.gameObject.transform.gameObject);
+        DontDestroyOnLoad(gameObject);
         if (GameObject.Find("BGM"))
         {
-            Destroy(this.gameObject.transform.gameObject);
+            Destroy(gameObject);
         }
         this.transform.name = "BGM";
     }

@@ -77,7 +77,7 @@ public class MMmoney : MonoBehaviour
                 coins.money.text = "" + setting.money;
                 money = 0;
                 moneyMove = false;
-                Destroy(coin2.gameObject);
+                Destroy(coin2);
             }
         }
     }
@@ -86,7 +86,7 @@ public class MMmoney : MonoBehaviour
     {
         if(haveMoney)
         {
-            Instantiate(transform.GetChild(1).gameObject, transform.GetChild(1).transform.position, transform.GetChild(1).transform.rotation, transform);
+            Instantiate(transform.GetChild(1).gameObject, transform.GetChild(1).position, transform.GetChild(1).rotation, transform);
             coin2 = transform.GetChild(2).gameObject;
             moneyMove = true;
             transform.GetChild(1).gameObject.SetActive(false);
