@@ -71,21 +71,21 @@ public class giftOpen : MonoBehaviour
                         {
                             if(itemChange < 50)
                             {
-                                Instantiate(items[0], new Vector3(240, 450, -80), Quaternion.Euler(new Vector3(0, 0, 0)), spwanPos);
+                                Instantiate(items[0], new Vector3(240, 450, -80), Quaternion.identity, spwanPos);
                             }
                             if(itemChange >= 50 && itemChange < 70)
                             {
-                                Instantiate(items[1], new Vector3(240, 450, -80), Quaternion.Euler(new Vector3(0, 0, 0)), spwanPos);
+                                Instantiate(items[1], new Vector3(240, 450, -80), Quaternion.identity, spwanPos);
 
                             }
                             if (itemChange >= 70 && itemChange < 90)
                             {
-                                Instantiate(items[3], new Vector3(240, 450, -80), Quaternion.Euler(new Vector3(0, 0, 0)), spwanPos);
+                                Instantiate(items[3], new Vector3(240, 450, -80), Quaternion.identity, spwanPos);
 
                             }
                             if (itemChange >= 90)
                             {
-                                Instantiate(items[5], new Vector3(240, 450, -80), Quaternion.Euler(new Vector3(0, 0, 0)), spwanPos);
+                                Instantiate(items[5], new Vector3(240, 450, -80), Quaternion.identity, spwanPos);
 
                             }
                             spwanPos.GetChild(0).localScale = new Vector3(0.6f, 0.6f, 0.6f);
@@ -95,22 +95,22 @@ public class giftOpen : MonoBehaviour
                         {
                             if(itemChange < 40)
                             {
-                                Instantiate(items[2], new Vector3(240, 450, -80), Quaternion.Euler(new Vector3(0, 0, 0)), spwanPos);
+                                Instantiate(items[2], new Vector3(240, 450, -80), Quaternion.identity, spwanPos);
                             }
                             if (itemChange >= 40 && itemChange < 80)
                             {
-                                Instantiate(items[4], new Vector3(240, 450, -80), Quaternion.Euler(new Vector3(0, 0, 0)), spwanPos);
+                                Instantiate(items[4], new Vector3(240, 450, -80), Quaternion.identity, spwanPos);
                             }
                             if(itemChange >= 80)
                             {
-                                Instantiate(items[6], new Vector3(240, 450, -80), Quaternion.Euler(new Vector3(0, 0, 0)), spwanPos);
+                                Instantiate(items[6], new Vector3(240, 450, -80), Quaternion.identity, spwanPos);
 
                             }
                             spwanPos.GetChild(0).localScale = new Vector3(0.6f, 0.6f, 0.6f);
                         }
                         if(change >= 24 + 40 + 8)
                         {
-                            Instantiate(items[7], new Vector3(240, 450, -80), Quaternion.Euler(new Vector3(0, 0, 0)), spwanPos);
+                            Instantiate(items[7], new Vector3(240, 450, -80), Quaternion.identity, spwanPos);
                             spwanPos.GetChild(0).localScale = new Vector3(0.6f, 0.6f, 0.6f);
                         }
                         giftText.transform.parent.gameObject.SetActive(true);
@@ -123,7 +123,7 @@ public class giftOpen : MonoBehaviour
                 }
                 else
                 {
-                    giftLight.transform.localScale = new Vector3(0, 0, 0);
+                    giftLight.transform.localScale = Vector3.zero;
                     t = 0;
                     open = false;
                     itemAppear = false;

@@ -49,7 +49,7 @@ public class Items : MonoBehaviour
                 Instantiate(ui, usedItemBar.transform.position, usedItemBar.transform.rotation, usedItemBar.transform);
                 usedItemBar.transform.GetChild(usedItemBar.transform.childCount - 1).localPosition = new Vector3(0f, (usedItemBar.transform.childCount-1) * -100, 0f);
                 transform.parent = usedItemBar.transform.GetChild(usedItemBar.transform.childCount - 1);
-                transform.localPosition = new Vector3(0f, 0f, 0f);
+                transform.localPosition = Vector3.zero;
                 transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
                 moved = true;
             }

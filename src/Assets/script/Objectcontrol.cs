@@ -19,17 +19,16 @@ public class Objectcontrol : MonoBehaviour
     {
         if (!BG)
         {
-            Vector3 up = new Vector3(0f, 1f, 0f);
             if (transform.localPosition.y > item.transform.localPosition.y)
             {
-                rb.AddForce(-up * moving);
+                rb.AddForce(-Vector3.up * moving);
 
                 if (transform.localPosition.y > item.transform.localPosition.y + maxdistance)
                     rb.velocity = Vector3.zero;
             }
             if (transform.localPosition.y < item.transform.localPosition.y)
             {
-                rb.AddForce(up * moving);
+                rb.AddForce(Vector3.up * moving);
                 if (transform.localPosition.y < item.transform.localPosition.y - maxdistance)
                     rb.velocity = Vector3.zero;
             }
