@@ -13,7 +13,7 @@ public class feedbackSpawn : MonoBehaviour
     public float SpaceTime;
     int expend;
     int changeSite;
-    int resNum2;
+    int resNum;
     int site;
     int reverse;
 
@@ -76,9 +76,9 @@ public class feedbackSpawn : MonoBehaviour
             }
 
             t = SpaceTime;
-            resNum2 -= 1;
+            resNum -= 1;
         }
-        if (resNum2 < 1)
+        if (resNum < 1)
         {
             changeSite -= 1;
             if (changeSite < 1)
@@ -86,7 +86,7 @@ public class feedbackSpawn : MonoBehaviour
                 Instantiate(over, spawnpoint.transform.position, transform.rotation, transform.parent);
                 gameObject.SetActive(false);
             }
-            resNum2 = GD.type;
+            resNum = GD.type;
 
             if (reverse == 0)
             {
@@ -114,7 +114,7 @@ public class feedbackSpawn : MonoBehaviour
         pathOn = false;
         expend = GD.type-3;
         changeSite = ST.feeverChange[GD.lv2];
-        resNum2 = GD.type;
+        resNum = GD.type;
         t = SpaceTime*4;
         site = Random.Range(0, 4);
         transform.eulerAngles = new Vector3(0, 90*site,0);

@@ -20,9 +20,9 @@ public class googleAD : MonoBehaviour
     public void RequestRewardBasedVideo()
     {
 
-        string adUnitId2 = "ca-app-pub-0000000000000000/0000000001";
-        AdRequest request2 = new AdRequest.Builder().Build();
-        rewardBasedVideo.LoadAd(request2, adUnitId2);
+        string adUnitId = "ca-app-pub-0000000000000000/0000000001";
+        AdRequest request = new AdRequest.Builder().Build();
+        rewardBasedVideo.LoadAd(request, adUnitId);
 
 
     }
@@ -30,9 +30,9 @@ public class googleAD : MonoBehaviour
     public void RequestRewardBasedVideo2()
     {
 
-        string adUnitId1 = "ca-app-pub-0000000000000000/0000000002";
-        AdRequest request1 = new AdRequest.Builder().Build();
-        rewardBasedVideo.LoadAd(request1, adUnitId1);
+        string adUnitId = "ca-app-pub-0000000000000000/0000000002";
+        AdRequest request = new AdRequest.Builder().Build();
+        rewardBasedVideo.LoadAd(request, adUnitId);
 
 
     }

@@ -6,7 +6,7 @@ public class monsterMove : MonoBehaviour
 
     float speed;
 
-    monster catched;
+    monster monster;
 
     ground GD;
 
@@ -24,7 +24,7 @@ public class monsterMove : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        catched = transform.GetComponent<monster>();
+        monster = transform.GetComponent<monster>();
         GD = GameObject.Find("ground").GetComponent<ground>();
         ST = GameObject.Find("monster").GetComponent<stageSetting>();
         numbers = GameObject.Find("stroll/numbers").GetComponent<numbers>();
@@ -57,7 +57,7 @@ public class monsterMove : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (!catched.catched)
+        if (!monster.catched)
         {
             if (!ST.coinMode)
             {

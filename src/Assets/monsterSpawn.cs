@@ -18,7 +18,7 @@ public class monsterSpawn : MonoBehaviour
 
     float t;
 
-    int resNum2;
+    int resNum;
 
     int expend;
 
@@ -59,7 +59,7 @@ public class monsterSpawn : MonoBehaviour
         {
             for (int i = 1; i < ST.monsterChange[GD.lv2] + 1; i++)
             {
-                if (resNum2 == Mathf.RoundToInt(ST.monsterNum[GD.lv2] * i / (ST.monsterChange[GD.lv2] + 1)))
+                if (resNum == Mathf.RoundToInt(ST.monsterNum[GD.lv2] * i / (ST.monsterChange[GD.lv2] + 1)))
                 {
                     resPos += Mathf.RoundToInt(Mathf.Sign(Random.Range(-1f, 1f)));
                     if (resPos < -1 - expend)
@@ -75,7 +75,7 @@ public class monsterSpawn : MonoBehaviour
 
             }
 
-            if(resNum2 == bombPos && ST.bombs <= 0)
+            if(resNum == bombPos && ST.bombs <= 0)
             {
                 if (X)
                 {
@@ -110,7 +110,7 @@ public class monsterSpawn : MonoBehaviour
             }
                 
 
-                resNum2 -= 1;
+                resNum -= 1;
             
         }
 
@@ -127,7 +127,7 @@ public class monsterSpawn : MonoBehaviour
             pathOn = true;
         }
 
-        if (resNum2 < 1)
+        if (resNum < 1)
         {
             transform.gameObject.SetActive(false);
             spawn2[0].SetActive(false);
@@ -175,7 +175,7 @@ public class monsterSpawn : MonoBehaviour
         
         
 
-         resNum2 = ST.monsterNum[GD.lv2];
+         resNum = ST.monsterNum[GD.lv2];
 
         expend = GD.type - 3;
 

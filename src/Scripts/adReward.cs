@@ -44,8 +44,8 @@ public class adReward : MonoBehaviour {
 	}
 	void OnLevelWasLoaded(){
 		revive = false;
-		Scene a = SceneManager.GetActiveScene ();
-		if (a.name == "stage" || a.name == "stage 1" || a.name == "stage 2") {
+		Scene scene = SceneManager.GetActiveScene ();
+		if (scene.name == "stage" || scene.name == "stage 1" || scene.name == "stage 2") {
 			GD = GameObject.Find ("ground").GetComponent<ground> ();
 			save = GameObject.Find ("Canvas").GetComponent<SavingGame> ();
 			setting = GameObject.Find ("setting").GetComponent<setting> ();
@@ -56,7 +56,7 @@ public class adReward : MonoBehaviour {
 			adsBT2 = GameObject.Find ("Canvas/gameover/GameObject/watch adds/watchAds").GetComponent<Button> ();
 			adType = 1;
 		}
-		if (a.name == "shop") {
+		if (scene.name == "shop") {
 			setting = GameObject.Find ("setting").GetComponent<setting> ();
 			money = GameObject.Find ("Canvas/money").GetComponent<moneyShop> ();
 			shopPage = GameObject.Find ("Canvas").GetComponent<shopPage> ();

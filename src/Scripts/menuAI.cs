@@ -67,7 +67,7 @@ public class menuAI : MonoBehaviour {
             else {
                 if(ani.GetCurrentAnimatorStateInfo(0).IsName("MMidle")) {
                     animationType = 0;
-                    idleTimes = UnityEngine.Random.Range(2, 8);
+                    idleTimes = Random.Range(2, 8);
                     played = false;
                     t = 0;
                     ani.SetBool("clicked", false);
@@ -89,7 +89,7 @@ public class menuAI : MonoBehaviour {
             else {
                 if(ani.GetCurrentAnimatorStateInfo(0).IsName("MMidle")) {
                     animationType = 0;
-                    idleTimes = UnityEngine.Random.Range(2, 8);
+                    idleTimes = Random.Range(2, 8);
                     played = false;
                     t = 0;
                     ani.SetBool("clicked", false);
@@ -108,7 +108,7 @@ public class menuAI : MonoBehaviour {
             else {
                 if(ani.GetCurrentAnimatorStateInfo(0).IsName("MMidle")) {
                     animationType = 0;
-                    idleTimes = UnityEngine.Random.Range(2, 8);
+                    idleTimes = Random.Range(2, 8);
                     played = false;
                     t = 0;
                     ani.SetBool("clicked", false);
@@ -129,7 +129,7 @@ public class menuAI : MonoBehaviour {
             
             if(t > 140) {
                 animationType = 0;
-                idleTimes = UnityEngine.Random.Range(2, 8);
+                idleTimes = Random.Range(2, 8);
                 played = false;
                 t = 0;
                 ani.SetBool("clicked", false);

@@ -51,7 +51,7 @@ public class ground : MonoBehaviour {
     public AudioClip clip;
     private float soundVolume;
 
-    private Items Itemtimes;
+    private Items itemScript;
     private numbers Num;
 
     private android_backBT backbt;
@@ -310,8 +310,8 @@ public class ground : MonoBehaviour {
 
                 for (int a = 0; a < usedItem.childCount; a++)
                 {
-                    Itemtimes = usedItem.GetChild(a).GetChild(1).GetComponent<Items>();
-                    Itemtimes.ItemTimes();
+                    itemScript = usedItem.GetChild(a).GetChild(1).GetComponent<Items>();
+                    itemScript.ItemTimes();
                 }
 
                 t3 = 0;
@@ -385,8 +385,8 @@ public class ground : MonoBehaviour {
 
         for (int a = 0; a < usedItem.childCount; a++)
         {
-            Itemtimes = usedItem.GetChild(a).GetChild(1).GetComponent<Items>();
-            Itemtimes.EXover();
+            itemScript = usedItem.GetChild(a).GetChild(1).GetComponent<Items>();
+            itemScript.EXover();
         }
     }
 

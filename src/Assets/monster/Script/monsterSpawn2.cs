@@ -8,7 +8,7 @@ public class monsterSpawn2 : MonoBehaviour
     public GameObject path;
     float t;
     public GameObject parent;
-    int resNum2;
+    int resNum;
     int expend;
     int pos;
     int bombPos;
@@ -45,7 +45,7 @@ public class monsterSpawn2 : MonoBehaviour
                 {
                     for (int i = 1; i < ST.energyChange[GD.lv2] + 1; i++)
                     {
-                        if (resNum2 == Mathf.RoundToInt(ST.energyNum[GD.lv2] * i / (ST.energyChange[GD.lv2] + 1)))
+                        if (resNum == Mathf.RoundToInt(ST.energyNum[GD.lv2] * i / (ST.energyChange[GD.lv2] + 1)))
                         {
                             pos += Random.Range(-1, 2);
                             if (pos < -1 - expend)
@@ -62,7 +62,7 @@ public class monsterSpawn2 : MonoBehaviour
 
                
 
-                if (resNum2 == bombPos && ST.bombs <= 0 && !ST.bombWallMode)
+                if (resNum == bombPos && ST.bombs <= 0 && !ST.bombWallMode)
                 {
                     if (X)
                     {
@@ -95,7 +95,7 @@ public class monsterSpawn2 : MonoBehaviour
                     t = ST.spaceTime[GD.lv2] * 0.6f;
                 }
 
-                resNum2 -= 1;
+                resNum -= 1;
             }
 
             if (!pathOn && t <= ST.spaceTime[GD.lv2] && setting.path && !ST.coinMode)
@@ -111,7 +111,7 @@ public class monsterSpawn2 : MonoBehaviour
                 pathOn = true;
             }
 
-            if (resNum2 < 1)
+            if (resNum < 1)
             {
                 active = false;
             }
@@ -135,7 +135,7 @@ public class monsterSpawn2 : MonoBehaviour
         }
         
 
-        resNum2 = ST.energyNum[GD.lv2];
+        resNum = ST.energyNum[GD.lv2];
 
         bombPos = Random.Range(0, ST.energyNum[GD.lv2]+1);
         ST.bombs -= 1;

@@ -14,7 +14,7 @@ public class monsterSpawn4 : MonoBehaviour
 
     float t;
     int coinStar;
-    int resNum2;
+    int resNum;
     int expend;
     int resPos;
     ground GD;
@@ -121,10 +121,10 @@ public class monsterSpawn4 : MonoBehaviour
                 t = ST.spaceTime[GD.lv2] * 0.6f;
             }
 
-            resNum2 -= 1;
+            resNum -= 1;
         }
 
-        if (resNum2 < 1)
+        if (resNum < 1)
         {
             transform.gameObject.SetActive(false);
             spawn2[0].SetActive(false);
@@ -169,7 +169,7 @@ public class monsterSpawn4 : MonoBehaviour
         }
         
         spawn2[Random.Range(0, spawn.Length)].SetActive(true);
-        resNum2 = ST.bombWallNum[GD.lv2];
+        resNum = ST.bombWallNum[GD.lv2];
 
         expend = GD.type - 3;
         resPos = Random.Range(-1 - expend, 2);
