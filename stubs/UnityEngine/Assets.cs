@@ -1,5 +1,8 @@
 // Stand-in for Unity's assets and the components that draw, sound or animate them: they play nothing
 // and hold what the scripts set on them.
+using System.Collections;
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
@@ -15,12 +18,12 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        System.Collections.Generic.Dictionary<string, Color> colors = new System.Collections.Generic.Dictionary<string, Color>();
+        Dictionary<string, Color> colors = new Dictionary<string, Color>();
         public Vector2 mainTextureOffset;
         public Material() { }
         public Material(Material source)
         {
-            colors = new System.Collections.Generic.Dictionary<string, Color>(source.colors);
+            colors = new Dictionary<string, Color>(source.colors);
             mainTextureOffset = source.mainTextureOffset;
         }
         public void SetColor(string name, Color value) { colors[name] = value; }
@@ -83,9 +86,9 @@ namespace UnityEngine
     }
 
     // Holds the states asked for and the one last played; nothing moves.
-    public class Animation : Behaviour, System.Collections.IEnumerable
+    public class Animation : Behaviour, IEnumerable
     {
-        System.Collections.Generic.Dictionary<string, AnimationState> states = new System.Collections.Generic.Dictionary<string, AnimationState>();
+        Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         public WrapMode wrapMode;
         public string playing;
         public AnimationState this[string name]
@@ -96,7 +99,7 @@ namespace UnityEngine
                 return states[name];
             }
         }
-        public System.Collections.IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
+        public IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
         public bool Play() { playing = ""; return true; }
         public bool Play(string animation) { playing = animation; return true; }
         public void CrossFade(string animation) { playing = animation; }
@@ -113,7 +116,7 @@ namespace UnityEngine
     // Holds its parameters and the state last played; with no clips to run, that state stays.
     public class Animator : Behaviour
     {
-        public System.Collections.Generic.Dictionary<string, bool> bools = new System.Collections.Generic.Dictionary<string, bool>();
+        public Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public RuntimeAnimatorController runtimeAnimatorController;
         public AnimatorCullingMode cullingMode;
         public string state = "";
